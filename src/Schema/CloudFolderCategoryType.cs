@@ -1,0 +1,7 @@
+namespace Brironix.ERPAnalyser.Schema
+{
+	public enum CloudFolderCategoryType
+	{
+		ClientCustomization
+	}
+}

@@ -1,0 +1,7 @@
+namespace Brironix.ERPAnalyser.Schema
+{
+	public class ReportAnalysis
+	{
+		public CustomAnalysis Custom { get; set; } = new CustomAnalysis();
+	}
+}
