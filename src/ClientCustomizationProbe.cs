@@ -104,6 +104,7 @@ namespace Brironix.ERPAnalyser.Probe
 										var fileZip = new FastZip { CreateEmptyDirectories = true };
 
 										fileZip.CreateZip(outputFile, customisationDir, true, "", "");
+										success = true;
 
 										break;
 								}
