@@ -59,6 +59,13 @@ namespace Brironix.ERPAnalyser.Probe
 						xdoc.Load(configFile);
 
 						var productDirectory = xdoc.SelectSingleNode("configuration/deploymentSettings/deploymentServer")?.Attributes?.Cast<XmlAttribute>().Where(a => a.Name.Equals("uri", StringComparison.InvariantCultureIgnoreCase)).Select(a => a.Value).FirstOrDefault();
+
+						// Without the deployment server uri no package can be looked up, so the search
+						// stops here as it does after any config.
+						if (productDirectory == null)
+						{
+							break;
+						}
 						
 						var customizations = xdoc.SelectNodes("configuration/customizations/customization")?.Cast<XmlNode>().Select(x => new { Name = x.Attributes?.Cast<XmlAttribute>().FirstOrDefault(a => a.Name.Equals("name"))?.Value, DirectoryName = x.Attributes?.Cast<XmlAttribute>().FirstOrDefault(a => a.Name.Equals("directoryName"))?.Value, Version = x.Attributes?.Cast<XmlAttribute>().FirstOrDefault(a => a.Name.Equals("version"))?.Value, DeploymentType = x.Attributes?.Cast<XmlAttribute>().FirstOrDefault(a => a.Name.Equals("deploymentType"))?.Value });
 						
