@@ -119,7 +119,7 @@ namespace Brironix.ERPAnalyser.Probe
 								// Only packages that set success are added to the report.
 								if (success)
 								{
-									var clientCustomizationAsset = ClientCustomizationAsset.CreateFileAsset(outputFile, CloudFolderCategoryType.ClientCustomization, $"{customization.DirectoryName}");
+									var clientCustomizationAsset = ClientCustomizationAsset.CreateFileAsset(outputFile, CloudFolderCategoryType.ClientCustomization, customization.DirectoryName);
 
 									clientCustomizationAsset.CustomizationName = customization.Name;
 									clientCustomizationAsset.Version = customization.Version;
